@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class FaderDemo : MonoBehaviour
+{
+    static System.Action tl;
+
+    void Update()
+    {
+        if(Input.GetKeyDown(KeyCode.Alpha1))
+        {
+            Fader.Instance.FadeOutAndIn(delegate{
+                Debug.Log("I'm faded out. I can do something now before fading back in");
+            },null);
+        }
+    }
+}

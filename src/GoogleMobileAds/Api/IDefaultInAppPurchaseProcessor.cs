@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    public interface IDefaultInAppPurchaseProcessor
+    {
+        void ProcessCompletedInAppPurchase(IInAppPurchaseResult result);
+
+        bool IsValidPurchase(string sku);
+
+        string AndroidPublicKey { get; }
+    }
+}
