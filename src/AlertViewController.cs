@@ -15,7 +15,7 @@ public class AlertViewController : Singleton<AlertViewController> {
 
 		// A single alert prefab loaded from Resources, hidden at start, kept across scenes and
 		// reused for every alert.
-		GameObject obj = Instantiate (Resources.Load ("AlertView")) as GameObject;
+		GameObject obj = Object.Instantiate (Resources.Load ("AlertView")) as GameObject;
 		obj.SetActive (false);
 		GameObject.DontDestroyOnLoad (obj);
 

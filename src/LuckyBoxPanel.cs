@@ -39,7 +39,7 @@ public class LuckyBoxPanel : MonoBehaviour
 		// Any other reward type is not credited, though the amount is still cleared.
 		if (rewardType == GamblePanel.REWARD_TYPE.RUBI)
 			Singleton<GameProperty>.Instance.AddRubi (reward);
-		else if (rewardType == GamblePanel.REWARD_TYPE.COIN)
+		else if (rewardType == GamblePanel.REWARD_TYPE.GOLD)
 			Singleton<GameProperty>.Instance.AddCoin (reward);
 		else if (rewardType == GamblePanel.REWARD_TYPE.DEATHMODE_TICKET)
 			Singleton<GameProperty>.Instance.SetHeroDeathModeTicket (Singleton<GameProperty>.Instance.GetHeroDeathModeTicket () + reward);
@@ -64,7 +64,7 @@ public class LuckyBoxPanel : MonoBehaviour
 			rewardImage.sprite = Resources.Load<Sprite> ("ui02_gem02");
 			rewardText.text = string.Format(Util.LocalizedText("x_rubi"), reward);
 		}
-		else if (rewardType == GamblePanel.REWARD_TYPE.COIN)
+		else if (rewardType == GamblePanel.REWARD_TYPE.GOLD)
 		{
 			rewardImage.sprite = Resources.Load<Sprite> ("ui02_cash01");
 			rewardText.text = string.Format(Util.LocalizedText("x_coin_charge"), Util.ToFormattedThousands(reward));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Marathon;
 using UnityEngine.UI;
 
 public class PausePanel : BackButtonSupportMonoBehaviour {

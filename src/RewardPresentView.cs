@@ -35,7 +35,7 @@ public class RewardPresentView : MonoBehaviour
         {
             Marathon.Singleton<GameProperty>.Instance.AddRubi( reward );
         }
-        else if (rewardType == GamblePanel.REWARD_TYPE.COIN)
+        else if (rewardType == GamblePanel.REWARD_TYPE.GOLD)
         {
             Marathon.Singleton<GameProperty>.Instance.AddCoin( reward );
         } 
@@ -72,7 +72,7 @@ public class RewardPresentView : MonoBehaviour
             rewardMarkImage.sprite = Resources.Load<Sprite>("ui02_gem00");
             rewardText.text = "X " + string.Format(Marathon.Util.LocalizedText("x_rubi"), reward);
         }
-        else if (rewardType == GamblePanel.REWARD_TYPE.COIN)
+        else if (rewardType == GamblePanel.REWARD_TYPE.GOLD)
         {
             rewardImage.sprite = Resources.Load<Sprite>("ui02_cash01");
             rewardMarkImage.sprite = coinMarkSprite;

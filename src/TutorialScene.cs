@@ -1,4 +1,5 @@
 using UnityEngine;
+using Marathon;
 
 /// <summary>
 /// Drives the tutorial as a linear state machine over PHASE. Kill, combo, reload and bomb events

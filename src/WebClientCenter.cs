@@ -7,7 +7,7 @@ using Marathon;
 
 public class WebClientCenter : MonoBehaviour
 {
-	private string baseURL = "http://config.example";
+	public string baseURL = "http://config.example";
 	// Use this for initialization
 	void Awake()
 	{
