@@ -37,6 +37,10 @@ namespace Play
 				if (dataDir != null)
 					Application.persistentDataPath = dataDir;
 				ServerUrl = serverUrl ?? Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8080";
+				// 32 frames a second: float sums of the step are exact, and never land exactly on the
+				// GameoverPanel tally's 0.4 s / 0.6 s (at 1/30 s, twelve steps make exactly 0.4f, and
+				// its "== time" reset restarts the tally for ever; a real frame time never lands there).
+				EngineHost.FrameStep = 1f / 32f;
 				Clips.Register();
 				Scene.RegisterPrefabs();
 				EngineHost.SceneLayout = Scene.Layout;
@@ -53,7 +57,7 @@ namespace Play
 			foreach (Assembly a in new[] { typeof(UIController).Assembly, typeof(GameObject).Assembly })
 				foreach (Type t in a.GetTypes())
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-						if (!t.ContainsGenericParameters && f.FieldType == t && (f.Name == "instance" || f.Name == "_Instance"))
+						if (!t.ContainsGenericParameters && !f.IsInitOnly && f.FieldType == t && (f.Name == "instance" || f.Name == "_Instance"))
 							f.SetValue(null, null);
 			foreach (Type t in typeof(UIController).Assembly.GetTypes())
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
@@ -295,7 +299,7 @@ namespace Play
 				foreach (FieldInfo f in typeof(UIController).GetFields())
 				{
 					GameObject go = f.GetValue(ui) as GameObject ?? (f.GetValue(ui) is Component c && c ? c.gameObject : null);
-					if (go && f.Name != "mainCanvas" && f.Name != "mainGround")
+					if (go && f.Name != "mainCanvas" && f.Name != "mainGround" && f.FieldType != typeof(GaugeController))
 						panels.Add(go);
 				}
 			foreach (GameObject go in EngineHost.SceneObjects)
@@ -313,19 +317,24 @@ namespace Play
 					panel = panel.transform.parent ? panel.transform.parent.gameObject : null;
 				if (!panel)
 					continue;
+				// The name under the panel: "cell.text" when the widget sits deeper than a child.
+				string name = go.name;
+				for (Transform t = go.transform.parent; t && t.gameObject != panel; t = t.parent)
+					name = t.name + "." + name;
+				name = name.Replace("(Clone)", "");
 				Text text = go.GetComponent<Text>();
 				if (text != null && text.text.Length > 0)
-					lines[panel].Add(go.name + ": " + text.text);
+					lines[panel].Add(name + ": " + text.text);
 				InputField input = go.GetComponent<InputField>();
 				if (input != null)
-					lines[panel].Add(go.name + ": \"" + input.text + "\"");
+					lines[panel].Add(name + ": \"" + input.text + "\"");
 				Selectable selectable = go.GetComponent<Selectable>();
 				if (selectable != null && !selectable.interactable)
-					lines[panel].Add(go.name + ": [off]");
+					lines[panel].Add(name + ": [off]");
 			}
 			foreach (GameObject panel in panels)
 			{
-				Console.WriteLine("[" + panel.name + "]");
+				Console.WriteLine("[" + panel.name.Replace("(Clone)", "") + "]");
 				foreach (string line in lines[panel])
 					Console.WriteLine("  " + line.Replace("\n", " / "));
 			}
@@ -351,8 +360,10 @@ namespace Play
 		static bool IsPanel(MonoBehaviour c)
 		{
 			Type t = c.GetType();
+			// A part of a panel (a field's widget, named after the field) shows with its panel.
 			return t.Assembly == typeof(UIController).Assembly
-				&& (t.Name.EndsWith("Panel") || t.Name.EndsWith("View") || typeof(BackButtonSupportMonoBehaviour).IsAssignableFrom(t));
+				&& (typeof(BackButtonSupportMonoBehaviour).IsAssignableFrom(t)
+					|| (t.Name.EndsWith("Panel") || t.Name.EndsWith("View")) && c.name.StartsWith(t.Name));
 		}
 	}
 }

@@ -170,7 +170,9 @@ namespace Play
 			costume.costumeCircleButton = Asset(NewRoot("costumeCircleButton", typeof(Image), typeof(CostumeCircleButton)));
 			ui.collectionPanel = Panel<CollectionPanel>(shop.gameObject, false);
 			shop.collectionPanel = ui.collectionPanel.gameObject;
-			shop.accessaryPanel = Panel<AccessaryPanel>(shop.gameObject, false).gameObject;
+			AccessaryPanel balloons = Panel<AccessaryPanel>(shop.gameObject, false);
+			shop.accessaryPanel = balloons.gameObject;
+			balloons.circleButtonPrefab = Asset(NewRoot("accessaryCircleButton", typeof(Image), typeof(AccessaryCircleButton)));
 			GunPanel gun = Panel<GunPanel>(shop.gameObject, false);
 			shop.gunPanel = gun.gameObject;
 			gun.accessaryCircleButton = Asset(NewRoot("accessaryCircleButton", typeof(Image), typeof(AccessaryCircleButton)));
