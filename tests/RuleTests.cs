@@ -1,28 +1,22 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Marathon;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-static class TestSetup
-{
-	/// <summary>The in-process rule tests keep their saves in a folder of their own.</summary>
-	[ModuleInitializer]
-	internal static void Init()
-	{
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "bird-rules-" + Guid.NewGuid().ToString("N"));
-	}
-}
-
 /// <summary>
 /// Rules of the classes the jobs rest on, called in-process the way the game calls them.
 /// </summary>
 public class RuleTests
 {
+	public RuleTests()
+	{
+		GameRun.StartFresh();
+	}
+
 	static int DataRows(string file)
 	{
 		return File.ReadAllLines(Path.Combine(EngineHost.ResourcesPath, file)).Skip(1).Count(l => l.Trim().Length > 0);
@@ -157,13 +151,8 @@ public class RuleTests
 	[Fact]
 	public void AttendanceShowsOncePerCalendarDay()
 	{
-		GameObject uiObject = new GameObject("ui");
-		UIController ui = uiObject.AddComponent<UIController>();
-		GameObject panelObject = new GameObject("attendance");
+		GameObject panelObject = Play.Host.Find<AttendancePanel>().gameObject;
 		panelObject.SetActive(false);
-		ui.attendancePanel = panelObject.AddComponent<AttendancePanel>();
-		Singleton<RuntimeGameObject>.Instance.Refresh();
-
 		AttendanceController attendance = Singleton<AttendanceController>.Instance;
 		GameProperty property = Singleton<GameProperty>.Instance;
 		int now = (int)Singleton<SubscriptionController>.Instance.CurrentUTCTime();
@@ -182,7 +171,5 @@ public class RuleTests
 		attendance.CheckShowingDiary();
 		Assert.True(panelObject.activeSelf);
 		Assert.Equal(0, property.GetLocalAttendanceDays());
-		UnityEngine.Object.Destroy(uiObject);
-		EngineHost.Reset();
 	}
 }
