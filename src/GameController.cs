@@ -311,7 +311,9 @@ public class GameController : MonoBehaviour
 		bRageStarting = false;
 		rageInfo = new RageInfo();
 
-		maxGameTime = Singleton<UpgradeItemInfoParser>.Instance.GetUpgradeItem(UPGRADETYPE.GAME_TIME, Singleton<GameProperty>.Instance.GetGameTimeLevel()).value + hero.costume.bonusTime;
+		// The worn costume is read from the save: Hero.Start may not have run yet after a load.
+		Costume costume = Singleton<CostumeInfoParser>.Instance.GetCostumeByID(Singleton<GameProperty>.Instance.GetCostumeID());
+		maxGameTime = Singleton<UpgradeItemInfoParser>.Instance.GetUpgradeItem(UPGRADETYPE.GAME_TIME, Singleton<GameProperty>.Instance.GetGameTimeLevel()).value + costume.bonusTime;
 		maxBullets = (int)Singleton<UpgradeItemInfoParser>.Instance.GetUpgradeItem(UPGRADETYPE.RELOAD_CAPACITY, Singleton<GameProperty>.Instance.GetReloadCapacityLevel()).value;
 		ApplyBalloonEffects();
 
@@ -337,8 +339,10 @@ public class GameController : MonoBehaviour
 		itemBirdWeight = 1f;
 		for (int i = 0; i < BalloonController.Instance.ballonList.Count; i++)
 		{
-			AccessaryInfo info = AccessaryInfoParser.Instance.GetAccessaryInfoByID(BalloonController.Instance.GetItem(i));
-			if (info == null)
+			int id = BalloonController.Instance.GetItem(i);
+			// An expired balloon no longer counts.
+			AccessaryInfo info = AccessaryInfoParser.Instance.GetAccessaryInfoByID(id);
+			if (info == null || !Singleton<SubscriptionController>.Instance.IsActiveItem(id))
 				continue;
 			if (info.affectTarget == AccessaryInfo.AFFECT_TARGET.RARE_BIRD)
 				uniqueBirdWeight += info.affectValue;
