@@ -155,6 +155,15 @@ namespace Play
 			GameObject main = ui.mainPanel.gameObject;
 			ui.mainPanel.chargeDeathModeTicket = Panel<ChargeDeathModePanel>(main, false).gameObject;
 			ui.recordTooltip = Panel<RecordTooltip>(main, true);
+			// The records show on the normal panel; a rank change swaps in the rank panel.
+			RecordTooltip tooltip = ui.recordTooltip;
+			tooltip.normalPanel = Obj("normalPanel", tooltip.gameObject);
+			tooltip.rankingText = Obj("rankingText", tooltip.normalPanel).AddComponent<Text>();
+			tooltip.recordText = Obj("recordText", tooltip.normalPanel).AddComponent<Text>();
+			tooltip.comboText = Obj("comboText", tooltip.normalPanel).AddComponent<Text>();
+			tooltip.rankPanel = Obj("rankPanel", tooltip.gameObject, false);
+			tooltip.rankupStatusText = Obj("rankupStatusText", tooltip.rankPanel).AddComponent<Text>();
+			tooltip.rankDiffText = Obj("rankDiffText", tooltip.rankPanel).AddComponent<Text>();
 			ui.playGameIconPanel = Panel<PlayGameIconPanel>(main, true);
 
 			ui.shopPanel = Panel<ItemShopPanel>(canvas, true);

@@ -192,6 +192,7 @@ public class UIController : MonoBehaviour
 
 	public void ShowSettingPanel()
 	{
+		settingPanel.gameObject.SetActive(true);
 	}
 
 	public void ShowAttendancePanel(int achivmentDays)
