@@ -5,8 +5,9 @@ using Marathon;
 /// Brings saved state up to what this version expects, at start (DoMigrate(false) from
 /// GameConfigCenter) and after a cloud save is applied (DoMigrate(true) from GameCenter.LoadGame):
 /// the default costume 1006 is owned, the worn costume is an owned one (else 1006), the equipped
-/// gun is gun 5001 or an active subscription (else 5001), and the saved bundle version is the
-/// current one. Writes only what it changes and touches no UI.
+/// gun is gun 5001 or an active subscription (else 5001), the balloons worn are active
+/// subscriptions (expired ones are taken off), and the saved bundle version is the current one.
+/// Writes only what it changes and touches no UI.
 /// </summary>
 public class MigrationCenter : Singleton<MigrationCenter>
 {
@@ -36,6 +37,18 @@ public class MigrationCenter : Singleton<MigrationCenter>
 		if (gunID != DEFAULT_GUN_ID && (Singleton<GunInfoParser>.Instance.GetGunInfoByID(gunID) == null || !Singleton<SubscriptionController>.Instance.IsActiveItem(gunID)))
 		{
 			property.SetHeroGunID(DEFAULT_GUN_ID);
+		}
+
+		// Read again: after a cloud load the controller still holds the balloons from before it.
+		BalloonController balloons = Singleton<BalloonController>.Instance;
+		balloons.LoadFromJsonstring();
+		for (int i = balloons.ballonList.Count - 1; i >= 0; i--)
+		{
+			int balloonID = balloons.GetItem(i);
+			if (!Singleton<SubscriptionController>.Instance.IsActiveItem(balloonID))
+			{
+				balloons.RemoveItem(balloonID);
+			}
 		}
 
 		if (property.GetBundleVersionCode() < GameProperty.BASE_BUNDLE_VERSION)
