@@ -39,7 +39,7 @@ public class BirdLevelController : Singleton<BirdLevelController>
 		LoadFrmoJsonString();
 	}
 	
-	void LoadFrmoJsonString()
+	public void LoadFrmoJsonString()
 	{
 		string birdLevelJsonString = Singleton<GameProperty>.Instance.GetBirdsLevelJsonstring();
 		// A stored literal "null" is treated the same as empty.

@@ -49,6 +49,12 @@ public class CostumeController : Singleton<CostumeController>
 		Debug.Log ("Aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa --->"+ jsonString);
 	}
 
+	/// <summary>Reads the owned list again, after a cloud save has replaced it.</summary>
+	public void LoadBuyItems()
+	{
+		Initialize();
+	}
+
 	public void AddItem(int code, bool bSave)
 	{
 		if (false == buyItems.IsArray)

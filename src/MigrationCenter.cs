@@ -7,6 +7,7 @@ using Marathon;
 /// the default costume 1006 is owned, the worn costume is an owned one (else 1006), the equipped
 /// gun is gun 5001 or an active subscription (else 5001), the balloons worn are active
 /// subscriptions (expired ones are taken off), and the saved bundle version is the current one.
+/// After a cloud load the costume and bird-level controllers read the loaded lists again.
 /// Writes only what it changes and touches no UI.
 /// </summary>
 public class MigrationCenter : Singleton<MigrationCenter>
@@ -49,6 +50,12 @@ public class MigrationCenter : Singleton<MigrationCenter>
 			{
 				balloons.RemoveItem(balloonID);
 			}
+		}
+
+		if (afterCloudLoad)
+		{
+			Singleton<CostumeController>.Instance.LoadBuyItems();
+			Singleton<BirdLevelController>.Instance.LoadFrmoJsonString();
 		}
 
 		if (property.GetBundleVersionCode() < GameProperty.BASE_BUNDLE_VERSION)

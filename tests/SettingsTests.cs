@@ -47,11 +47,13 @@ public class SettingsTests
 		Assert.Contains("[analytics] event ui/fanpage_en", GameRun.Run("call SettingPanel GotoFanPage"));
 		Property.SetConnectRewardCount(1);
 		GameRun.Run("call MainPanel RewardButtonAction");
+		Singleton<CostumeController>.Instance.AddItem(1001, true);
 		Assert.True(Property.GetCoin() + Property.GetRubi() > 0);
 
 		string screen = GameRun.Run("call SettingPanel LoadGame", "show");
 		Assert.Contains("alert: Your game has been loaded. (open)", screen);
 		Assert.Equal(0, Property.GetCoin() + Property.GetRubi());
+		Assert.False(Singleton<CostumeController>.Instance.Contains(1001));
 		Assert.False(Property.GetCheckLoadData());
 		screen = GameRun.Run("call AlertView okButtonClicked", "wait 1", "show");
 		Assert.True(Property.GetCheckLoadData());
