@@ -62,6 +62,7 @@ namespace Play
 			PrefebsController prefebs = One<PrefebsController>(Obj("PrefebsController", null));
 			One<Purchaser>(Obj("Purchaser", null));
 			Obj("FaderDemo", null).AddComponent<FaderDemo>();
+			Obj("ShareTest", null).AddComponent<ShareTest>();
 
 			World(gc);
 			UI(gc);

@@ -138,6 +138,7 @@ public class SettingsTests
 		Assert.Contains("[share] facebook: Have you ever hunt flying bird?", output);
 		Assert.Contains("[share] twitter: Have you ever hunt flying bird?", output);
 		Assert.Equal(3, output.Split(link).Length - 1);
+		Assert.Contains("[share] twitter: AAAA", GameRun.Run("call ShareTest ShareTwitter"));
 
 		output = GameRun.Run("call LanguageCell#1 ChangeLanguage", "wait 1", "call UIController ShowSettingPanel", "call SettingPanel ShareLink");
 		Assert.Contains("[share] media: 혹시 날아가는 새", output);
