@@ -86,13 +86,16 @@ public class CollectionWheelTests
 		Assert.DoesNotContain("[LuckyBoxPanel]", screen);
 		Assert.Contains(rubies ? "coins 0, rubies " + reward + "," : "coins " + reward + ", rubies 0,", screen);
 
-		// Two rounds were played before: this third one brings the key bird (gamble period 3).
-		Singleton<GameCenter>.Instance.totalGamePlayCount = 2;
-		Singleton<GameCenter>.Instance.totalShowRewardAdsForGamble = 2;
-		ShopTests.StartRound();
-		ShopTests.Hunt(() => Save.GetLuckyTicket() > 0);
+		// Every third round brings a key bird (gamble period 3); one that gets away waits three more.
+		for (int round = 2; round < 9 && Save.GetLuckyTicket() == 0; round += 3)
+		{
+			Singleton<GameCenter>.Instance.totalGamePlayCount = round;
+			Singleton<GameCenter>.Instance.totalShowRewardAdsForGamble = round;
+			ShopTests.StartRound();
+			ShopTests.Hunt(() => Save.GetLuckyTicket() > 0);
+			GameRun.Run("wait 70", "call GameController ReloadLevel", "wait 1");
+		}
 		Assert.Equal(1, Save.GetLuckyTicket());
-		GameRun.Run("wait 70", "call GameController ReloadLevel", "wait 1");
 
 		// The round played leaves one ad for the wheel.
 		screen = GameRun.Run("call ItemShopPanel GamebleTabClick", "show");

@@ -35,23 +35,20 @@ public class ShopTests
 	internal static void Hunt(Func<bool> done)
 	{
 		GameController gc = Host.Find<GameController>();
-		while (!done() && gc.gameStatus != GameController.GAMESTATUS.GAMEOVER)
+		for (int n = 0; gc.gameStatus != GameController.GAMESTATUS.GAMEOVER; n = 1 - n)
 		{
 			if (gc.gameStatus == GameController.GAMESTATUS.PAUSE)
 				GameRun.Run("key Escape", "wait 3.5");
+			if (done())
+				return;
 			if (gc.BulletCount == 0)
 				GameRun.Run("call GameController Reload");
-			for (int n = 0; n < 2; n++)
-			{
-				Transform aim = Host.Find<AimController>(n).transform;
-				if (EngineHost.SceneObjects.Any(go => go.GetComponent<Bird>() != null && go.GetComponent<Bird>().status != Bird.STATUS.DIE
-					&& Vector3.Distance(go.transform.position, aim.position) < aim.localScale.x * 0.5f))
-				{
-					GameRun.Run("call AimController#" + n + " CheckShot");
-					done();
-				}
-			}
-			GameRun.Run("wait 0.03");
+			Transform aim = Host.Find<AimController>(n).transform;
+			if (EngineHost.SceneObjects.Any(go => go.GetComponent<Bird>() != null && go.GetComponent<Bird>().status != Bird.STATUS.DIE
+				&& Vector3.Distance(go.transform.position, aim.position) < aim.localScale.x * 0.5f))
+				GameRun.Run("call AimController#" + n + " CheckShot");
+			if (n == 1)
+				GameRun.Run("wait 0.03");
 		}
 	}
 
