@@ -20,12 +20,6 @@ public class CoinShopAdsTests
 		return banner.IsShowing;
 	}
 
-	static void StartOnMain()
-	{
-		GameRun.StartAfterTutorial();
-		GameRun.Run("call AttendancePanel SetActive false");
-	}
-
 	// A normal round cut short: the zoom and countdown, a second of play, time over, the tally.
 	static void PlayRound()
 	{
@@ -35,7 +29,7 @@ public class CoinShopAdsTests
 	[Fact]
 	public void CoinShopExchangesRubiesBuysThroughStoreAndGivesFreeRewards()
 	{
-		StartOnMain();
+		GameRun.StartOnMain();
 		GameRun.Run("call UIController ShowCoinShopNoneIapPanel");
 		string screen = GameRun.Show();
 		Assert.Contains("nameText: 1,000 coins", screen);
@@ -91,7 +85,7 @@ public class CoinShopAdsTests
 	[Fact]
 	public void BannerOutsideRoundsInterstitialByRotationRewardedVideosPayAndNoAdsStopsAll()
 	{
-		StartOnMain();
+		GameRun.StartOnMain();
 		Assert.True(BannerShowing());
 		int interstitials = InterstitialAd.ShowCount;
 
@@ -150,7 +144,7 @@ public class CoinShopAdsTests
 	[Fact]
 	public void StorePurchaseGrantsItsItemOnlyWhenPaidAndOnce()
 	{
-		StartOnMain();
+		GameRun.StartOnMain();
 		Purchaser purchaser = Host.Find<Purchaser>();
 		int tickets = Property.GetHeroDeathModeTicket();
 		foreach (string product in new[] { "rubi_60", "death_ticket_5", "no_ads" })
@@ -172,7 +166,7 @@ public class CoinShopAdsTests
 	[Fact]
 	public void FreeCoinsComeBackAfterADayAndRubyTriesResetAfterADayOrStayShutWithoutConfig()
 	{
-		StartOnMain();
+		GameRun.StartOnMain();
 		FreeRewardController free = Singleton<FreeRewardController>.Instance;
 		double now = Singleton<AttendanceController>.Instance.currentUTCTimeStamp;
 		Assert.True(free.IsAvaliableGetFreeCoin());
@@ -197,7 +191,7 @@ public class CoinShopAdsTests
 	[Fact]
 	public void InterstitialFollowsSavedPeriodUntilRotationArrivesAndNeverWithNoAds()
 	{
-		StartOnMain();
+		GameRun.StartOnMain();
 		AdMobCenter ads = Singleton<AdMobCenter>.Instance;
 		ads.admobController.interstitialADPeriods = null;
 		Property.SetLocalInterstitialPeriod(2);

@@ -48,7 +48,7 @@ public class CollectionWheelTests
 		Assert.Contains("\"lv\":2", Save.GetBirdsLevelJsonstring());
 
 		// In the next round a kill of bird04 pays its 30 coins with the level's 5%.
-		ShopTests.StartRound();
+		RoundTests.StartRound();
 		GameController gc = Host.Find<GameController>();
 		List<Bird> flying = new List<Bird>();
 		int coin = 0, paid = 0;
@@ -91,7 +91,7 @@ public class CollectionWheelTests
 		{
 			Singleton<GameCenter>.Instance.totalGamePlayCount = round;
 			Singleton<GameCenter>.Instance.totalShowRewardAdsForGamble = round;
-			ShopTests.StartRound();
+			RoundTests.StartRound();
 			ShopTests.Hunt(() => Save.GetLuckyTicket() > 0);
 			GameRun.Run("wait 70", "call GameController ReloadLevel", "wait 1");
 		}

@@ -48,10 +48,16 @@ static class GameRun
 	}
 
 	/// <summary>A start with the tutorial done (skipped, as its button does), on the main panel.</summary>
-	public static string StartAfterTutorial()
+	public static string StartAfterTutorial(string dir = null)
 	{
-		string output = StartFresh();
+		string output = Host.Start(dir ?? NewFolder(), ServerUrl);
 		return output + Run("call TutorialScene SkipTutorial", "wait 1");
+	}
+
+	/// <summary>The same with the day's attendance diary put away unclaimed.</summary>
+	public static string StartOnMain(string dir = null)
+	{
+		return StartAfterTutorial(dir) + Run("call AttendancePanel SetActive false");
 	}
 
 	/// <summary>Runs commands in order and returns all they printed.</summary>

@@ -17,17 +17,11 @@ public class SettingsTests
 		get { return Singleton<GameProperty>.Instance; }
 	}
 
-	static string StartOnMainPanel(string dir)
-	{
-		Host.Start(dir, GameRun.ServerUrl);
-		return GameRun.Run("call TutorialScene SkipTutorial", "wait 1", "call AttendancePanel SetActive false");
-	}
-
 	[Fact]
 	public void SettingsToggleSoundAndSaveThenLoadTheCloudSave()
 	{
 		string dir = GameRun.NewFolder();
-		StartOnMainPanel(dir);
+		GameRun.StartOnMain(dir);
 		Assert.Contains("[SettingPanel]", GameRun.Run("call UIController ShowSettingPanel", "show"));
 
 		GameRun.Run("call SettingPanel ToggleMusicOn", "call SettingPanel ToggleSoundOn");
@@ -71,7 +65,7 @@ public class SettingsTests
 	public void LanguageCellSavesTheCodeAndTheReloadedTextsUseIt()
 	{
 		string dir = GameRun.NewFolder();
-		StartOnMainPanel(dir);
+		GameRun.StartOnMain(dir);
 		string screen = GameRun.Run("call LanguagePanel SetActive true", "call LanguageCell#1 ChangeLanguage", "wait 1", "show");
 		Assert.Equal("ko", Property.GetLanguageCode());
 		Assert.Contains("rankingText: 순위 -", screen);
@@ -88,7 +82,7 @@ public class SettingsTests
 	public void SignInShowsBoardsReportsScoreAndAchievementsAndTheTooltipShowsRank()
 	{
 		string dir = GameRun.NewFolder();
-		StartOnMainPanel(dir);
+		GameRun.StartOnMain(dir);
 		string output = GameRun.Run("call PlayGameIconPanel ShowLeaderboard", "call PlayGameIconPanel ShowAchivement");
 		Assert.Contains("[playgames] signed in", output);
 		Assert.Contains("[playgames] leaderboard UI LEADERBOARD_ID_TOP_PLAYER", output);
@@ -130,7 +124,7 @@ public class SettingsTests
 	public void SharePanelAndSettingsShareTheTextWithTheStoreLink()
 	{
 		string dir = GameRun.NewFolder();
-		StartOnMainPanel(dir);
+		GameRun.StartOnMain(dir);
 		const string link = "\nhttps://play.google.com/store/apps/details?id=com.example.birdcrash";
 		string output = GameRun.Run("call SocialSharePanel SetActive true", "call SocialSharePanel Share",
 			"call SocialSharePanel ShareFacebook", "call SocialSharePanel ShareTwitter");
@@ -165,7 +159,7 @@ public class SettingsTests
 	[Fact]
 	public void LoadGameNeedsEveryRequiredKeyKeepsMissingOptionalOnesAndMigrates()
 	{
-		StartOnMainPanel(GameRun.NewFolder());
+		GameRun.StartOnMain(GameRun.NewFolder());
 		Property.SetRubi(7);
 		Property.SetHeroInstantBomb(2);
 

@@ -16,16 +16,9 @@ public class ShopTests
 	/// <summary>A start after the tutorial with the attendance diary closed and this wallet.</summary>
 	internal static void OpenWith(int coins, int rubies)
 	{
-		GameRun.StartAfterTutorial();
-		GameRun.Run("call UIController HideAttendancePanel", "call AlertView okButtonClicked");
+		GameRun.StartOnMain();
 		Save.SetCoin(coins);
 		Save.SetRubi(rubies);
-	}
-
-	/// <summary>Starts a normal round from the mode-select panel; after the countdown it is on.</summary>
-	internal static string StartRound()
-	{
-		return GameRun.Run("call SelectGameModePanel SetActive true", "call GameController StartNormalMode", "wait 5");
 	}
 
 	/// <summary>
@@ -81,7 +74,7 @@ public class ShopTests
 		Assert.Contains("[CoinShopPanel]", GameRun.Run("call AlertView okButtonClicked", "show"));
 
 		GameRun.Run("call CoinShopPanel SetActive false");
-		screen = StartRound() + GameRun.Show();
+		screen = RoundTests.StartRound() + GameRun.Show();
 		Assert.Contains("bullets 12/12,", screen);
 		Assert.Equal(90f, Host.Find<GameController>().maxGameTime);
 		Assert.Equal(1.5f * 1.1f, Host.Find<AimController>(0).transform.localScale.x, 3);
@@ -108,7 +101,7 @@ public class ShopTests
 		Assert.Equal("costume_back_1001", Host.Find<Hero>().backCostume.sprite.name);
 		Assert.Equal("costume_front_1001", Host.Find<FigureHero>().frontCostumeAtMain.sprite.name);
 
-		StartRound();
+		RoundTests.StartRound();
 		GameController gc = Host.Find<GameController>();
 		Hunt(() => gc.acquiredCoin >= 50);
 		int paid = Save.GetCoin();
@@ -136,7 +129,7 @@ public class ShopTests
 		Assert.Equal(5003, Save.GetHeroGunID());
 		Assert.Equal("gun_front_5003", Host.Find<FigureHero>().frontGunAtMain.sprite.name);
 
-		StartRound();
+		RoundTests.StartRound();
 		GameController gc = Host.Find<GameController>();
 		GameRun.Run("set GameController RageScore 10", "wait 1.5");
 		Assert.Equal(GameController.GAMESTATUS.RAGEMODE, gc.gameStatus);
@@ -168,7 +161,7 @@ public class ShopTests
 		Assert.Equal(new long[] { 7002, 7003 }, Singleton<BalloonController>.Instance.ballonList.Cast<long>().OrderBy(x => x));
 		Assert.True(hero.balloonLeftObject.activeSelf && hero.balloonRightObject.activeSelf);
 
-		StartRound();
+		RoundTests.StartRound();
 		GameController gc = Host.Find<GameController>();
 		Assert.Equal(0.4f, gc.uniqueBirdWeight, 3);
 		Assert.Equal(1.3f, gc.itemBirdWeight, 3);
@@ -182,7 +175,7 @@ public class ShopTests
 		Assert.False(Host.Find<ItemShopPanel>().costumeNewmark.activeSelf);
 		// 1002 opens at 20 kills.
 		Save.SetKilledBirds(19);
-		StartRound();
+		RoundTests.StartRound();
 		Hunt(() => Save.GetKilledBirds() >= 20);
 		GameRun.Run("wait 70");
 		int coins = Save.GetCoin();
@@ -221,7 +214,7 @@ public class ShopTests
 		Assert.True(Host.Find<AccessaryCircleButton>(2).lockMark.activeSelf);
 		Assert.Contains("rightIapPanel.priceText: 30", screen);
 
-		StartRound();
+		RoundTests.StartRound();
 		Assert.False(Host.Find<Hero>().ballonAccessary.activeSelf);
 		GameRun.Run("set GameController RageScore 10", "wait 1.5", "call AimController#0 OnPointDown", "wait 0.5");
 		Assert.Equal(0, Shots());
