@@ -12,10 +12,16 @@ public class GooglePlayServiceController : Singleton<GooglePlayServiceController
 		get { return Social.localUser.authenticated; }
 	}
 
+	/// <summary>
+	/// Signs in, then loads the rank; when already signed in, loads the rank at once.
+	/// </summary>
 	public void Authenticate()
 	{
 		if (IsAuthenticate)
+		{
+			RefreshRank();
 			return;
+		}
 
 		PlayGamesPlatform.Instance.Authenticate((bool success) => {
 			if (!success)
@@ -47,14 +53,12 @@ public class GooglePlayServiceController : Singleton<GooglePlayServiceController
 	}
 
 	/// <summary>
-	/// Reports a round's score to the leaderboard, then shows the new rank and its change.
+	/// Reports a round's score to the leaderboard; the rank and its change load at the next sign-in
+	/// check (the leaderboard or achievements icon).
 	/// </summary>
 	public void ReportScore(int score)
 	{
-		PlayGamesPlatform.Instance.ReportScore(score, MarathonGPGConstants.leaderboard_top_player, (bool success) => {
-			if (success)
-				RefreshRank();
-		});
+		PlayGamesPlatform.Instance.ReportScore(score, MarathonGPGConstants.leaderboard_top_player, null);
 	}
 
 	/// <summary>

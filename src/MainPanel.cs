@@ -30,6 +30,7 @@ public class MainPanel : MonoBehaviour
 	}
 	public void Refresh ()
 	{
+		RuntimeGameObject.Instance.uiController.selectGamemodePanel.bombText.text = GameProperty.Instance.GetHeroInstantBom().ToString();
 	}
 
 	/// <summary>

@@ -90,18 +90,19 @@ public class SettingsTests
 		Assert.DoesNotContain("refused", output);
 		Assert.True(Host.Find<PlayGameIconPanel>().rankOnImage.gameObject.activeSelf);
 
-		// A round reports its score at game over; the rank among the stand-in's standings is kept.
+		// A round reports its score at game over; back home, the leaderboard icon loads the rank.
 		output = GameRun.Run("call GameController StartNormalMode", "wait 70");
 		Assert.Contains("[playgames] report score 0 to LEADERBOARD_ID_TOP_PLAYER", output);
-		Assert.Equal(15, Property.GetLocalGameRank());
+		Assert.Equal(0, Property.GetLocalGameRank());
 
 		// Buying a second costume reports its achievement.
 		Property.SetCoin(1000);
-		output = GameRun.Run("call GameController ReloadLevel", "wait 1", "call AttendancePanel SetActive false", "call UIController ShowShopPanelWithCostumeTab",
-			"call CostumeCircleButton#1 ClickAction", "call CostumeRightIapPanel BuyAction", "call AlertView okButtonClicked");
+		output = GameRun.Run("call GameController ReloadLevel", "wait 1", "call AttendancePanel SetActive false", "call PlayGameIconPanel ShowLeaderboard",
+			"call UIController ShowShopPanelWithCostumeTab", "call CostumeCircleButton#1 ClickAction", "call CostumeRightIapPanel BuyAction", "call AlertView okButtonClicked");
+		Assert.Equal(15, Property.GetLocalGameRank());
 		Assert.Contains("[playgames] report progress ACHIEVEMENT_ID_COSTUME_BUY_2 100", output);
 
-		// The next start: sign-in shows the kept rank; a better score shows the climb.
+		// The next start: sign-in shows the kept rank; a round that climbs shows the climb back home.
 		Property.SetBestScore(1234);
 		Property.SetBestCombo(56);
 		Host.Start(dir, GameRun.ServerUrl);
@@ -110,14 +111,19 @@ public class SettingsTests
 		Assert.Contains("recordText: Best score 1,234", screen);
 		Assert.Contains("comboText: Best combo 56", screen);
 
-		Singleton<GooglePlayServiceController>.Instance.ReportScore(60000);
-		screen = GameRun.Show();
+		RoundTests.StartRound();
+		GameController gc = Host.Find<GameController>();
+		ShopTests.Hunt(() => gc.TotalScore > 500);
+		GameRun.Run("wait 70", "call GameController ReloadLevel", "wait 1", "call AttendancePanel SetActive false");
+		Assert.Equal(15, Property.GetLocalGameRank());
+		screen = GameRun.Run("call PlayGameIconPanel ShowLeaderboard", "show");
+		int rank = Property.GetLocalGameRank();
+		Assert.InRange(rank, 1, 13);
 		Assert.Contains("rankupStatusText: RANK UP!!!", screen);
-		Assert.Contains("rankDiffText: 4<color=red>(▲11)</color>", screen);
-		Assert.Equal(4, Property.GetLocalGameRank());
+		Assert.Contains("rankDiffText: " + rank + "<color=red>(▲" + (15 - rank) + ")</color>", screen);
 		screen = GameRun.Run("wait 6", "show");
 		Assert.DoesNotContain("RANK UP", screen);
-		Assert.Contains("rankingText: Rank 4<color=red>(▲11)</color>", screen);
+		Assert.Contains("rankingText: Rank " + rank + "<color=red>(▲" + (15 - rank) + ")</color>", screen);
 	}
 
 	[Fact]

@@ -100,6 +100,10 @@ public class ShopTests
 		Assert.Equal(1001, Save.GetCostumeID());
 		Assert.Equal("costume_back_1001", Host.Find<Hero>().backCostume.sprite.name);
 		Assert.Equal("costume_front_1001", Host.Find<FigureHero>().frontCostumeAtMain.sprite.name);
+		// The owned default costume can be worn again, and then 1001 once more for the round.
+		GameRun.Run("call CostumeCircleButton#0 ClickAction");
+		Assert.Equal(1006, Save.GetCostumeID());
+		GameRun.Run("call CostumeCircleButton#1 ClickAction");
 
 		RoundTests.StartRound();
 		GameController gc = Host.Find<GameController>();

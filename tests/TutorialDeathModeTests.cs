@@ -66,6 +66,8 @@ public class TutorialDeathModeTests
 	public void DeathModeSpendsATicketPaysItsTierAndEndsOnABrokenCombo()
 	{
 		RoundTests.StartOnMain();
+		// No bomb birds: a bomb's kill would count the birds it takes into the combo.
+		Singleton<GameConfigCenter>.Instance.itemBirdProbabilityDic[101] = 0f;
 		int rubies = Singleton<GameProperty>.Instance.GetRubi();
 		string screen = RoundTests.StartRound("StartDeathMode") + GameRun.Run("key Escape", "show");
 		Assert.Contains("tickets 2", screen);
@@ -136,5 +138,6 @@ public class TutorialDeathModeTests
 		screen = GameRun.Run("call BuyInstantItemPanel WatchAD", "show");
 		Assert.Contains("bombs 6", screen);
 		Assert.Contains("bombCountText: 6", screen);
+		Assert.Contains("bombText: 6", GameRun.Run("call BuyInstantItemPanel BackAction", "show"));
 	}
 }
