@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Marathon;
 using UnityEngine.UI;
 
@@ -32,7 +33,7 @@ public class AccessaryInfoParser : Singleton<AccessaryInfoParser>
             info.type = (AccessaryInfo.TYPE)int.Parse(grid[k++, i]);
             info.thumbnailName = grid[k++, i];
             info.affectTarget = (AccessaryInfo.AFFECT_TARGET)int.Parse(grid[k++, i]);
-            info.affectValue = float.Parse(grid[k++, i]);
+            info.affectValue = float.Parse(grid[k++, i], CultureInfo.InvariantCulture);
             info.prefebsName = grid[k++, i];
             // A repeated id throws on Add.
             infoDic.Add (info.id , info);

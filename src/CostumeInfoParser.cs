@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Marathon;
 using UnityEngine.UI;
 
@@ -35,9 +36,9 @@ public class CostumeInfoParser : Singleton<CostumeInfoParser>
 			info.openCondition = int.Parse(grid[k++, i]);
 			info.buyCondition = int.Parse(grid[k++, i]);
 			info.priceGold = int.Parse(grid[k++, i]);
-			info.coinBonusRate = float.Parse(grid[k++, i]);
-			info.scoreBonusRate = float.Parse(grid[k++, i]);
-			info.rageBonusRate = float.Parse(grid[k++, i]);
+			info.coinBonusRate = float.Parse(grid[k++, i], CultureInfo.InvariantCulture);
+			info.scoreBonusRate = float.Parse(grid[k++, i], CultureInfo.InvariantCulture);
+			info.rageBonusRate = float.Parse(grid[k++, i], CultureInfo.InvariantCulture);
                 Debug.Log("info name -->" + info.name + "rage bonus rate-->" + info.rageBonusRate);
 			info.bonusTime = int.Parse(grid[k++, i]);
             info.frontCostumeName = grid[k++, i];

@@ -31,13 +31,14 @@ public class CostumeRightIapPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the accessory so BuyAction treats a costume as chosen.
+	/// Clears the accessory and the gun so BuyAction treats a costume as chosen.
 	/// </summary>
 	public void SetCostume(Costume costume)
 	{
 		model = costume;
 		
 		accessary = null;
+		gunInfo = null;
 		
 		nameText.text = model.Name();
 		priceText.text = Util.ToFormattedThousands(model.priceGold);
@@ -57,6 +58,7 @@ public class CostumeRightIapPanel : MonoBehaviour {
 
 
 		accessary = info;
+		buyButton.interactable = true;
 		nameText.text = accessary.Name();
 		priceText.text = Util.ToFormattedThousands(accessary.price);
 		detailText.text = accessary.GetDetailEffectString();
@@ -73,6 +75,8 @@ public class CostumeRightIapPanel : MonoBehaviour {
 	public void SetGunInfo(Marathon.GunInfo info)
 	{
 		gunInfo = info;
+		accessary = null;
+		buyButton.interactable = true;
 		nameText.text = info.Name;
 		priceText.text = Util.ToFormattedThousands(info.price);
 		detailText.text = info.GetDetailEffectString();

@@ -38,10 +38,10 @@ public class CouponInfoParser : Singleton<CouponInfoParser>
     }
 
     /// <summary>
-    /// Indexes directly, so an unknown id throws KeyNotFoundException.
+    /// Returns null for an unknown id.
     /// </summary>
     public CouponInfo GetCouponInfo(int id)
     {
-        return  infos[id];
+        return infos.ContainsKey(id) ? infos[id] : null;
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Marathon;
 
@@ -551,12 +552,11 @@ public class GameProperty : Singleton<GameProperty>
 	}
 
 	/// <summary>
-	/// Stored as text because prefs hold no double; ToString and double.Parse both use the current
-	/// culture, so the value must be read under the same culture it was written in.
+	/// Stored as text because prefs hold no double, written and read in the invariant culture.
 	/// </summary>
 	public void SetLocalAttendanceStartTimestamp(double timestamp)
 	{
-		EncryptedPlayerPrefs.SetString(LOCAL_ATTENDANCE_START_TIMESTAMP, timestamp.ToString());				
+		EncryptedPlayerPrefs.SetString(LOCAL_ATTENDANCE_START_TIMESTAMP, timestamp.ToString(CultureInfo.InvariantCulture));				
 	}
 
 	/// <summary>
@@ -567,21 +567,21 @@ public class GameProperty : Singleton<GameProperty>
 	{
 		string ret = EncryptedPlayerPrefs.GetString(LOCAL_ATTENDANCE_START_TIMESTAMP, string.Empty);
 		if( ret.Length > 0)
-			return double.Parse(ret);
+			return double.Parse(ret, CultureInfo.InvariantCulture);
 		else
 			return 0;
 	}
 	
 	public void SetLocalAdsWatchedTimestamp(double timestamp)
 	{
-		EncryptedPlayerPrefs.SetString(LOCAL_ADS_WATCHED_TIMESTAMP, timestamp.ToString());			
+		EncryptedPlayerPrefs.SetString(LOCAL_ADS_WATCHED_TIMESTAMP, timestamp.ToString(CultureInfo.InvariantCulture));			
 	}
 
 	public double GetLocalAdsWatchedTimestamp()
 	{
 		string ret = EncryptedPlayerPrefs.GetString(LOCAL_ADS_WATCHED_TIMESTAMP, string.Empty);
 		if( ret.Length > 0)
-			return double.Parse(ret);
+			return double.Parse(ret, CultureInfo.InvariantCulture);
 		else
 			return 0;
 	}
@@ -671,28 +671,28 @@ public class GameProperty : Singleton<GameProperty>
 	{
 		string ret = EncryptedPlayerPrefs.GetString(LOCAL_FREE_COIN_START_TIMESTAMP, string.Empty);
 		if( ret.Length > 0)
-			return double.Parse(ret);
+			return double.Parse(ret, CultureInfo.InvariantCulture);
 		else
 			return 0;
 	}
 	
 	public void SetLocalFreeCoinStartTimestamp(double val)
 	{
-		EncryptedPlayerPrefs.SetString(LOCAL_FREE_COIN_START_TIMESTAMP, val.ToString());	
+		EncryptedPlayerPrefs.SetString(LOCAL_FREE_COIN_START_TIMESTAMP, val.ToString(CultureInfo.InvariantCulture));	
 	}
 	
 	public double GetLocalFreeRubiStartTimestamp()
 	{
 		string ret = EncryptedPlayerPrefs.GetString(LOCAL_FREE_RUBI_START_TIMESTAMP, string.Empty);
 		if( ret.Length > 0)
-			return double.Parse(ret);
+			return double.Parse(ret, CultureInfo.InvariantCulture);
 		else
 			return 0;
 	}
 	
 	public void SetLocalFreeRubiStartTimestamp(double val)
 	{
-		EncryptedPlayerPrefs.SetString(LOCAL_FREE_RUBI_START_TIMESTAMP, val.ToString());			
+		EncryptedPlayerPrefs.SetString(LOCAL_FREE_RUBI_START_TIMESTAMP, val.ToString(CultureInfo.InvariantCulture));			
 	}
 
 	public void SetLocalFreeRubiTryCount(int val)

@@ -77,9 +77,8 @@ public class GameoverDeathModePanel : MonoBehaviour {
         ticketCount.text = Singleton<GameProperty>.Instance.GetHeroDeathModeTicket().ToString();
         restartButton.interactable = Singleton<GameProperty>.Instance.GetHeroDeathModeTicket() > 0;
 
-        // Removes the old cells before filling the grid again; detached children are not
-        // destroyed.
-        gridView.transform.DetachChildren();
+        // Removes the old cells before filling the grid again.
+        gridView.transform.DestroyChildren();
 
         foreach (int indexOfUniquebird in gameController.acquiredUniqueIndexs) {
             GameObject instanceOfCircleBird = CircleUniqueBirdItem.InstanceObject(this.gameController, Singleton<UniqueBirdInfoParser>.Instance.GetUniqueBird(indexOfUniquebird));

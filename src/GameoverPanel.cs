@@ -123,7 +123,7 @@ public class GameoverPanel : MonoBehaviour {
         scorePefectBonusText.text = "+" + gameController.sumPerfectScoreBonus;
         scoreCostumeBonusText.text = "+" + gameController.hero.costume.scoreBonusRate * 100 + "%";
 
-        gridView.transform.DetachChildren();
+        gridView.transform.DestroyChildren();
 
         foreach(int indexOfUniquebird in gameController.acquiredUniqueIndexs) {
             GameObject instanceOfCircleBird = CircleUniqueBirdItem.InstanceObject(this.gameController, Singleton<UniqueBirdInfoParser>.Instance.GetUniqueBird(indexOfUniquebird));

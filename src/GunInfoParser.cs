@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Marathon;
 using UnityEngine.UI;
 
@@ -36,7 +37,7 @@ public class GunInfoParser : Singleton<GunInfoParser>
 			info.aimName = grid[k++, i];
 			info.price = int.Parse(grid[k++, i]);
 			info.durationDays = int.Parse(grid[k++, i]);
-			info.baseScopeSize = float.Parse(grid[k++, i]);
+			info.baseScopeSize = float.Parse(grid[k++, i], CultureInfo.InvariantCulture);
 			// A repeated id throws on Add.
 			infoDic.Add (info.id , info);
 		}

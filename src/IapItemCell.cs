@@ -47,6 +47,9 @@ public class IapItemCell : MonoBehaviour {
         } else if (item.category == IAPCATEGORY.BUY_DEATH_TICKET) {
             nameText.text = string.Format(Util.LocalizedText("charge_x_ticket"), rewardStr);
             priceText.text = FindObjectOfType<Purchaser>().LocalizedPriceByUniversialType(model.iapUniversialType);
+        } else if (item.category == IAPCATEGORY.NO_ADS) {
+            nameText.text = Util.TEMPSTRING("Remove ads");
+            priceText.text = FindObjectOfType<Purchaser>().LocalizedPriceByUniversialType(model.iapUniversialType);
         } else if (item.category == IAPCATEGORY.ADS_FOR_COIN) {
             // The free coin amount follows the bird reached by the player, not the item's own
             // reward.

@@ -56,7 +56,7 @@ public class RecordTooltip : MonoBehaviour
     public void Refresh()
     {
         // Rank shows "-" until SetRankDiff supplies a result.
-        rankPanel.SetActive(false);
+        HideRankDiffView();
         
         rankingText.text = Util.LocalizedText("rank") + "-";
         recordText.text = Util.LocalizedText("best_score") + Util.ToFormattedThousands(Singleton<GameProperty>.Instance.GetBestScore());

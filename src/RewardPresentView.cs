@@ -64,10 +64,10 @@ public class RewardPresentView : MonoBehaviour
         reward = value;
         gameObject.SetActive(true);
 
-        if (rewardType == GamblePanel.REWARD_TYPE.RUBI)
+        if (rewardType == GamblePanel.REWARD_TYPE.RUBI || rewardType == GamblePanel.REWARD_TYPE.RUBI_FROM_DEATHMODE)
         {
-            // RUBI_FROM_DEATHMODE sets no sprite or text here, so callers use the overload that
-            // passes an image.
+            // RUBI_FROM_DEATHMODE shows rubies too; its callers pass their own image through the
+            // overload.
             rewardImage.sprite = Resources.Load<Sprite>("ui02_gem02");
             rewardMarkImage.sprite = Resources.Load<Sprite>("ui02_gem00");
             rewardText.text = "X " + string.Format(Marathon.Util.LocalizedText("x_rubi"), reward);

@@ -24,7 +24,7 @@ public class WebClientCenter : MonoBehaviour
 		Dictionary<string, string> headers = new Dictionary<string, string>();
 		headers.Add("User-Agent", "birdcrush");
 
-		WWW www = new WWW(baseURL + "/verifyCoupon?coupon=" + coupon, null, headers);
+		WWW www = new WWW(baseURL + "/verifyCoupon?coupon=" + System.Uri.EscapeDataString(coupon), null, headers);
 
 		yield return www;
 
@@ -46,6 +46,11 @@ public class WebClientCenter : MonoBehaviour
 			{
 				Singleton<AlertViewController>.Instance.Show(Util.LocalizedText("network_error_message"), null);
 			}
+		}
+		else
+		{
+			ActivityIndicatorController.Hide();
+			Singleton<AlertViewController>.Instance.Show(Util.LocalizedText("network_error_message"), null);
 		}
 	}
 

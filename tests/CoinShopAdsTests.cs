@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using Billing;
 using GoogleMobileAds.Api;
@@ -43,6 +44,8 @@ public class CoinShopAdsTests
 		screen = GameRun.Show();
 		Assert.Contains("nameText: 10 rubies", screen);
 		Assert.Contains("priceText: $0.99", screen);
+		Assert.Contains("nameText: Remove ads", screen);
+		Assert.Contains("priceText: $2.99", screen);
 
 		// The store answers unpaid: nothing granted, the player is told.
 		GameRun.Run("call IapItemCell#0 BuyAction");
@@ -174,6 +177,12 @@ public class CoinShopAdsTests
 		Assert.False(free.IsAvaliableGetFreeCoin());
 		Property.SetLocalFreeCoinStartTimestamp(now - 24 * 3600);
 		Assert.True(free.IsAvaliableGetFreeCoin());
+		// Claimed just now under a locale that writes a decimal comma, read under another.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Property.SetLocalFreeCoinStartTimestamp(now - 0.5);
+		CultureInfo.CurrentCulture = culture;
+		Assert.False(free.IsAvaliableGetFreeCoin());
 
 		Property.SetLocalFreeRubiTryCount(3);
 		Property.SetLocalFreeRubiStartTimestamp(now - 23 * 3600);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Marathon;
 using Play;
 using UnityEngine;
@@ -175,6 +176,18 @@ public class RoundTests
 		Assert.Contains("reloadText: 0", screen);
 		screen = GameRun.Run("call GameController Reload", "show");
 		Assert.Contains("bullets 10/10", screen);
+	}
+
+	[Fact]
+	public void BombBirdHitKillsEveryBirdInFlightEachOnce()
+	{
+		StartOnMain();
+		Singleton<GameConfigCenter>.Instance.itemBirdProbabilityDic[101] = 100f;
+		StartRound();
+		Assert.Contains(", combo ", Shoot(-1, 1f));
+		int killed = GameObject.FindGameObjectsWithTag(Tags.BIRD).Count(go => go.GetComponent<Bird>().status == Bird.STATUS.DIE);
+		Assert.True(killed > 0);
+		Assert.Equal(killed, Game.Combo);
 	}
 
 	[Fact]

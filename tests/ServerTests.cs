@@ -65,6 +65,8 @@ public class ServerTests
 	{
 		GameRun.StartAfterTutorial();
 		GameRun.Run("call AttendancePanel SetActive false");
+		// Coupon 9 was redeemed in an earlier version and has left the table since.
+		Property.SetUsedCouponListJsonString("[9]");
 		string screen = GameRun.Run("call CouponPanel SetActive true", "show");
 		Assert.Contains("submitButton: [off]", screen);
 
@@ -73,7 +75,7 @@ public class ServerTests
 		Assert.DoesNotContain("submitButton: [off]", screen);
 		Assert.Contains("alert: You got 100 coins! (open)", screen);
 		Assert.Equal(coins + 100, Property.GetCoin());
-		Assert.Equal("[1]", Property.GetUsedCouponListJsonString());
+		Assert.Equal("[9,1]", Property.GetUsedCouponListJsonString());
 
 		screen = GameRun.Run("call AlertView okButtonClicked", "call CouponPanel VerifyCoupon", "show");
 		Assert.Contains("alert: This coupon has already been used. (open)", screen);
@@ -90,6 +92,10 @@ public class ServerTests
 		Assert.Contains("alert: This coupon has already been used. (open)", screen);
 		screen = GameRun.Run("call AlertView okButtonClicked", "text CouponPanel inputField NOSUCHCODE", "call CouponPanel VerifyCoupon", "wait 0.1", "show");
 		Assert.Contains("alert: This coupon is not valid. (open)", screen);
+		// With the server out of reach the player is told, and the wait ends.
+		screen = GameRun.Run("call AlertView okButtonClicked", "set WebClientCenter baseURL http://127.0.0.1:1", "call CouponPanel VerifyCoupon", "wait 1", "show");
+		Assert.Contains("alert: Network error. Please try again. (open)", screen);
+		Assert.DoesNotContain("[ActivityIndicatorController]", screen);
 		Assert.Equal(rubies + 10, Property.GetRubi());
 		Assert.Equal(coins + 100, Property.GetCoin());
 	}

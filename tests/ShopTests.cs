@@ -138,7 +138,8 @@ public class ShopTests
 		GameRun.Run("set GameController RageScore 10", "wait 1.5");
 		Assert.Equal(GameController.GAMESTATUS.RAGEMODE, gc.gameStatus);
 		Assert.Equal(0, Shots());
-		GameRun.Run("call AimController#0 OnPointDown", "wait 0.5");
+		// A scope hidden and shown again still fires.
+		GameRun.Run("call AimController#0 SetActive false", "call AimController#0 SetActive true", "call AimController#0 OnPointDown", "wait 0.5");
 		Assert.True(Shots() >= 5);
 		GameRun.Run("call AimController#0 OnPointerUp", "wait 1.1");
 		Assert.Equal(0, Shots());

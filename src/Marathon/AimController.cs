@@ -50,10 +50,6 @@ namespace Marathon
 
             GunInfo gunInfo = Singleton<GunInfoParser>.Instance.GetGunInfoByID(Singleton<GameProperty>.Instance.GetHeroGunID());
             aimSpriteRenderer.sprite = Resources.Load<Sprite>("gun/" + gunInfo.aimName);
-
-            // Started by name so it can be stopped by name; it loops for the life of the
-            // component.
-            StartCoroutine("AutoShot");
         }
 
 
@@ -77,6 +73,10 @@ namespace Marathon
             perfectHitDiameter = hitDiameter * 0.3f;
 
             Debug.Log("hitDiameter --->" + hitDiameter + ", perfectHitDiameter --->" + perfectHitDiameter);
+
+            // Started by name so it can be stopped by name; deactivating the scope stops it, so it
+            // starts again each time the scope is enabled.
+            StartCoroutine("AutoShot");
         }
 
 
@@ -320,11 +320,11 @@ namespace Marathon
                     {
                         Bird bird = birdGameObject.GetComponent<Bird>();
 
-                        // The item effect fires before the kill is scored, so a bomb also kills
-                        // the other birds before this bird's own reward is added.
-                        ApplyItemBirdEffectAtDeath(bird.Model);
-
+                        // The kill is scored before the item effect, so a bomb, which kills the
+                        // birds still alive, takes only the other birds.
                         KilledBird(bird, dist < perfectHitDiameter);
+
+                        ApplyItemBirdEffectAtDeath(bird.Model);
 
                         if (gameController.IsTutorial)
                         {
