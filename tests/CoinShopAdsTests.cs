@@ -7,7 +7,7 @@ using Play;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 (coin shop) and 22 (ads) through play's scene, then the rules they rest on: purchases
+/// The coin shop and ads through play's scene, then the rules they rest on: purchases
 /// pay only when the store says paid, the free-coin day, the ruby-video cap, the interstitial period.
 /// </summary>
 public class CoinShopAdsTests

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 and 12: the collection tab with bird levels, and the prize wheel, through play's
+/// The collection tab with bird levels, and the prize wheel, through play's
 /// scene; then the wheel's rule (the roll picks the slot, the box and what it pays).
 /// </summary>
 public class CollectionWheelTests

@@ -2,7 +2,7 @@ using System.Globalization;
 using Marathon;
 using Xunit;
 
-/// <summary>Job 1: the start, through play's scene against the game-server stand-in.</summary>
+/// <summary>The start, through play's scene against the game-server stand-in.</summary>
 public class GameStartTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using Play;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4 and 21 (a round, pause, the back key) and GameController's rules, through play's scene.</summary>
+/// <summary>A round, pause, the back key and GameController's rules, through play's scene.</summary>
 public class RoundTests
 {
 	/// <summary>Tutorial skipped, today's attendance claimed: the main panel with nothing over it.</summary>

@@ -4,7 +4,7 @@ using Play;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 (config part), 14 (coupons), 15 (attendance) and 16 (connect reward), through play's
+/// The config at start, coupons, attendance and the connect reward, through play's
 /// scene against the game-server stand-in.
 /// </summary>
 public class ServerTests

@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 (settings, cloud save and load), 18 (language), 19 (leaderboard, achievements, rank)
-/// and 20 (share), through play's scene; then the rules of GameCenter.LoadGame.
+/// Settings (cloud save and load), language, leaderboard, achievements and rank, and share,
+/// through play's scene; then the rules of GameCenter.LoadGame.
 /// </summary>
 public class SettingsTests
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 7–10: the shop's enchant, costume, gun and balloon tabs, through play's scene; then the
+/// The shop's enchant, costume, gun and balloon tabs, through play's scene; then the
 /// rules they rest on (costume unlock by kills, subscription expiry as the shop and hero see it).
 /// </summary>
 public class ShopTests

@@ -2,7 +2,7 @@ using Play;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 23: the figure tap, the fader demo key, the rank-info view, the alert's buttons.</summary>
+/// <summary>The figure tap, the fader demo key, the rank-info view, the alert's buttons.</summary>
 public class SmallBehaviourTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using Marathon;
 using Play;
 using Xunit;
 
-/// <summary>Jobs 2, 5 and 6 (tutorial, death mode, instant bombs) and the rules they rest on, through play's scene.</summary>
+/// <summary>The tutorial, death mode and instant bombs, and the rules they rest on, through play's scene.</summary>
 public class TutorialDeathModeTests
 {
 	// The tutorial panel's line for a phase, as show prints it once the text has typed out.
