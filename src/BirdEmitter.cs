@@ -169,9 +169,9 @@ public class BirdEmitter : MonoBehaviour {
 		birdPrefeb.transform.localPosition = Vector3.zero;
 		// The Bird component, tag and collider are all on the first child, and that child is what
 		// gets returned.
-		birdPrefeb.transform.GetChild(0).gameObject.tag = "bird";
-		(birdPrefeb.transform.GetChild(0).gameObject.GetComponent<CircleCollider2D>()).isTrigger = true;
-		Bird bird = birdPrefeb.transform.GetChild(0).gameObject.GetComponent<Bird>() as Bird;
+		birdPrefeb.transform.GetChild(0).gameObject.tag = Tags.BIRD;
+		birdPrefeb.transform.GetChild(0).gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
+		Bird bird = birdPrefeb.transform.GetChild(0).gameObject.GetComponent<Bird>();
 		bird.Model = birdInfo;
 
 		if (birdInfo.type == UniqueBird.TYPE.UNIQUE || birdInfo.type == UniqueBird.TYPE.EVENT) 

@@ -55,7 +55,7 @@ public class BuyItemCenter : Singleton<BuyItemCenter>
 			// Shows a confirm leading to the in-app purchase shop.
 			Singleton<AlertViewController>.Instance.Confirm(Util.LocalizedText("confirm_get_more_rubi"), 
 			delegate(){
-				(GameObject.FindObjectOfType(typeof(UIController)) as UIController).ShowCoinShopIapPanel();
+				GameObject.FindObjectOfType<UIController>().ShowCoinShopIapPanel();
 			},		
 			null);
 			return false;

@@ -112,7 +112,7 @@ public class CostumeController : Singleton<CostumeController>
 			{
 				AddItem(costume.id, true);
 				Singleton<GameCenter>.Instance.needCostumeTapNewmark = true;
-				(GameObject.FindObjectOfType(typeof(UIController)) as UIController).shopPanel.RefreshNewMark();
+				GameObject.FindObjectOfType<UIController>().shopPanel.RefreshNewMark();
 			}
 		}
 	}

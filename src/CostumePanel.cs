@@ -32,7 +32,7 @@ public class CostumePanel : MonoBehaviour {
 			if(firstCostumeID == -1){
 				firstCostumeID = costume.id;
 			}
-			GameObject go = (GameObject)GameObject.Instantiate(costumeCircleButton);
+			GameObject go = GameObject.Instantiate(costumeCircleButton);
 			go.GetComponent<CostumeCircleButton>().index = costume.index;
 			circleButtons.Add(go);
 			go.transform.SetParent(gridView.transform,false);

@@ -64,8 +64,8 @@ public class DeathModeCenter : Singleton<DeathModeCenter>
 		this.maxCombo = maxCombo;
 		Singleton<RuntimeGameObject>.Instance.audioController.StopBGGaming();
 		
-		(GameObject.FindObjectOfType(typeof(GameController)) as GameController).gameStatus = GameController.GAMESTATUS.GAMEOVER;
-		UIController uiController = GameObject.FindObjectOfType(typeof(UIController)) as UIController;
+		GameObject.FindObjectOfType<GameController>().gameStatus = GameController.GAMESTATUS.GAMEOVER;
+		UIController uiController = GameObject.FindObjectOfType<UIController>();
 		uiController.gameoverDatahModePanel.gameObject.SetActive(true);		
 		
 		// Adds the rubies for the reached tier at game over.

@@ -492,7 +492,7 @@ public class GameController : MonoBehaviour
 
 	void MakeText(GameObject prefab, Vector3 position)
 	{
-		GameObject text = (GameObject)Instantiate(prefab);
+		GameObject text = Instantiate(prefab);
 		text.transform.SetParent(UI.ingamePanel.transform, false);
 		text.transform.position = position;
 	}

@@ -70,7 +70,7 @@ public class GameoverDeathModePanel : MonoBehaviour {
         GetComponent<Animator>().Play("deathmode_gameover");
         FindObjectOfType<AudioController>().PlayTreasureBlank();
 
-        rubiText.text = Util.ToFormattedThousands(Singleton<DeathModeCenter>.Instance.CurrentReward()).ToString();
+        rubiText.text = Util.ToFormattedThousands(Singleton<DeathModeCenter>.Instance.CurrentReward());
 
         maxComboText.text = Singleton<DeathModeCenter>.Instance.maxCombo.ToString();
 

@@ -173,7 +173,7 @@ public class InGamePanel : BackButtonSupportMonoBehaviour {
 			return;
 
 		Marathon.GACenter.Instance.LogEvent("game", "use_bomb");
-		GameObject bomb = (GameObject) Instantiate(bomePrefebs, new Vector3(0f, 0f, 0f), Quaternion.identity);
+		GameObject bomb = Instantiate(bomePrefebs, new Vector3(0f, 0f, 0f), Quaternion.identity);
 		bomb.transform.localScale = new Vector3(3.2f, 3.2f, 3.2f);
 		RuntimeGameObject.Instance.audioController.PlayBombBirdHit();
 		GameObject.FindObjectOfType<AimController>().BombAllKillBird();

@@ -52,7 +52,7 @@ public class MainPanel : MonoBehaviour
 			{
 				GameProperty.Instance.AddRubi(1);
 				RuntimeGameObject.Instance.audioController.PlayRubi();
-				GameObject rubiDrop = (GameObject)Instantiate(gameController.prefebsController.rubiDropObject);
+				GameObject rubiDrop = Instantiate(gameController.prefebsController.rubiDropObject);
 				rubiDrop.transform.position = rewardRubiPosition.transform.position;
 				rubiDrop.transform.localScale = new Vector3(2f, 2f, 2f);				
 			}
@@ -60,7 +60,7 @@ public class MainPanel : MonoBehaviour
 			{
 				GameProperty.Instance.AddCoin(50);
 				RuntimeGameObject.Instance.audioController.PlayCoin();
-				GameObject successShot = (GameObject)Instantiate(gameController.prefebsController.successShotObject);
+				GameObject successShot = Instantiate(gameController.prefebsController.successShotObject);
 				successShot.transform.position = rewardCoinPosition.transform.position;
 				successShot.transform.localScale = new Vector3(2f, 2f, 2f);
 			}

@@ -73,7 +73,7 @@ public class NormalItemCell : MonoBehaviour
         for (int i = 0; i < currentLV; i++)
         {
             Transform child = progressView.transform.GetChild(i);
-            (child).gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("ui02_upMark00");
+            child.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("ui02_upMark00");
         }
     }
 

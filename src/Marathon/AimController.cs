@@ -413,7 +413,7 @@ namespace Marathon
         private void KilledBird(Bird theBird, bool bPerfect)
         {
             // 성공 이펙트 
-            GameObject successObject = (GameObject)Instantiate(gameController.prefebsController.successShotObject);
+            GameObject successObject = Instantiate(gameController.prefebsController.successShotObject);
             successObject.transform.position = this.transform.position;
             // The hit effect takes the bird's parent scale so it matches the bird's size.
             successObject.transform.localScale = theBird.gameObject.transform.parent.transform.localScale;

@@ -18,8 +18,7 @@ namespace Marathon
                     // creating a second object.
                     _Instance = new T();
 
-                    Singleton<T> tt = (Singleton<T>)(object)_Instance;
-                    tt.Initialize();
+                    _Instance.Initialize();
                 }
 
                 return _Instance;
