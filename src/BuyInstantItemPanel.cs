@@ -12,7 +12,6 @@ public class BuyInstantItemPanel : BackButtonSupportMonoBehaviour {
 	/// </summary>
 	const int price = 1;
 	public Text bombCountText;
-	private bool isShowGameModePanel;
 
 	// Use this for initialization
 	void Start () {
@@ -35,7 +34,6 @@ public class BuyInstantItemPanel : BackButtonSupportMonoBehaviour {
 		Refresh ();
 
 		UIController uiController = Marathon.Singleton<RuntimeGameObject>.Instance.uiController;
-		isShowGameModePanel = uiController.selectGamemodePanel.gameObject.activeSelf;
 		uiController.selectGamemodePanel.GetComponent<CanvasGroup> ().interactable = false;
 		uiController.selectGamemodePanel.GetComponent<CanvasGroup> ().alpha = 0.1f;
 	}

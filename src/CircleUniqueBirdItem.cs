@@ -25,13 +25,10 @@ public class CircleUniqueBirdItem : MonoBehaviour {
 	/// </summary>
 	public static GameObject InstanceObject(GameController gc, UniqueBird model)
 	{
-		GameObject birdCell = null;
-		UniqueBird info = model;
-
-		birdCell = (GameObject)Instantiate (gc.prefebsController.circleGridItemCell);
+		GameObject birdCell = Instantiate (gc.prefebsController.circleGridItemCell);
 
 		// Item birds get a distinct green background so they stand out in the grid.
-		if(info.isItemBird == true){
+		if(model.isItemBird){
 			birdCell.GetComponent<Image>().color = new Color(0.6156863f, 0.7137255f, 0.1764706f);
 		}
 
@@ -47,12 +44,12 @@ public class CircleUniqueBirdItem : MonoBehaviour {
 
 			// The thumbnail must exist under Resources/birdThumbnails with the bird's fileName, or
 			// tx is null and Sprite.Create fails.
-			Texture2D tx = Resources.Load("birdThumbnails/"+info.fileName) as Texture2D;
+			Texture2D tx = Resources.Load("birdThumbnails/"+model.fileName) as Texture2D;
 			birdCell.GetComponent<CircleUniqueBirdItem>().buttonImage.sprite = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f,0.5f));
 		
 		}
 
-		birdCell.GetComponent<CircleUniqueBirdItem>().uniqueBirdModel = info;
+		birdCell.GetComponent<CircleUniqueBirdItem>().uniqueBirdModel = model;
 
 
 		// The model must be assigned first, because RefreshNewmark reads its id.

@@ -32,8 +32,6 @@ public class CostumeCircleButton : MonoBehaviour {
 	public void ApplyCostume(Costume costume)
 	{
 		this.costume = costume;
-		bool have = Marathon.Singleton<CostumeController>.Instance.Contains(costume.id);
-
 		newMark.SetActive(false);
 
 		if(Marathon.Singleton<CostumeController>.Instance.Contains(costume.buyCondition)){

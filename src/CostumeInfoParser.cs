@@ -25,8 +25,7 @@ public class CostumeInfoParser : Singleton<CostumeInfoParser>
 		{
 			// Columns are read in fixed order; a bad number makes Parse throw.
 			int k = 0;
-			Costume info;
-            info = new Costume ();
+			Costume info = new Costume ();
             info.isValid = true;
 			info.index = int.Parse (grid[k++, i]);
 			info.id = int.Parse(grid[k++, i]);

@@ -66,13 +66,8 @@ public class CostumePanel : MonoBehaviour {
 	/// </summary>
 	public void RefreshLeftPanel()
 	{
-		Costume costume = Marathon.Singleton<CostumeInfoParser>.Instance.GetCostumeByID(currentID);
-		bool lockState = Marathon.Singleton<CostumeController>.Instance.Contains(costume.id) == false;
-
-		int index = 0;
 		foreach(GameObject go in circleButtons){
 			go.GetComponent<CostumeCircleButton>().Refresh();
-			index++;
 		}
 
 
@@ -89,7 +84,6 @@ public class CostumePanel : MonoBehaviour {
 
 		// currentID must map to a known costume here, or costume is null.
 		Costume costume = Marathon.Singleton<CostumeInfoParser>.Instance.GetCostumeByID(currentID);
-		bool lockState = Marathon.Singleton<CostumeController>.Instance.Contains (costume.id)==false;
 		ChangeRightPanelByCostume ( costume );
 	}
 

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class FaderDemo : MonoBehaviour
 {
-    static System.Action tl;
-
     void Update()
     {
         if(Input.GetKeyDown(KeyCode.Alpha1))

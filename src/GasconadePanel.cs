@@ -60,34 +60,33 @@ public class GasconadePanel : BackButtonSupportMonoBehaviour {
     public void LoadBird(UniqueBird model) {
         // Removes the previously shown bird model so only one is rendered.
         renderTextureCamera.transform.DestroyChildren();
-        UniqueBird birdModel = model;
 
         // The back-capable variant shows only the ruby reward; the other shows either the item
         // effect or the coin reward.
         if (avaliableBack) {
-            rewardText.text = "+" + birdModel.rewardRubi;
+            rewardText.text = "+" + model.rewardRubi;
         } else {
-            itemRankInfoPanel.SetActive(birdModel.isItemBird);
-            normalRankInfoPanel.SetActive(!birdModel.isItemBird);
+            itemRankInfoPanel.SetActive(model.isItemBird);
+            normalRankInfoPanel.SetActive(!model.isItemBird);
 
-            if (birdModel.isItemBird) {
-                if (birdModel.type == UniqueBird.TYPE.ITEM_BOMB) {
+            if (model.isItemBird) {
+                if (model.type == UniqueBird.TYPE.ITEM_BOMB) {
                     itemBirdText.text = Util.LocalizedText("item_all_kill_bird");
-                } else if (birdModel.type == UniqueBird.TYPE.ITEM_RAGE) {
-                    itemBirdText.text = string.Format(Util.LocalizedText("item_rage_point_up"), birdModel.affectValue);
-                } else if (birdModel.type == UniqueBird.TYPE.ITEM_TIME) {
-                    itemBirdText.text = string.Format(Util.LocalizedText("item_time_up"), birdModel.affectValue);
+                } else if (model.type == UniqueBird.TYPE.ITEM_RAGE) {
+                    itemBirdText.text = string.Format(Util.LocalizedText("item_rage_point_up"), model.affectValue);
+                } else if (model.type == UniqueBird.TYPE.ITEM_TIME) {
+                    itemBirdText.text = string.Format(Util.LocalizedText("item_time_up"), model.affectValue);
                 }
             } else {
-                rewardText.text = Util.LocalizedText("reward") + "\n" + birdModel.FinalCoin + Util.LocalizedText("coin");
+                rewardText.text = Util.LocalizedText("reward") + "\n" + model.FinalCoin + Util.LocalizedText("coin");
             }
         }
-        rankText.text = birdModel.rankText;
-        titleText.text = birdModel.Title();
-        rankCircleImage.color = birdModel.rankColor;
-        descriptionText.text = birdModel.Desc();
+        rankText.text = model.rankText;
+        titleText.text = model.Title();
+        rankCircleImage.color = model.rankColor;
+        descriptionText.text = model.Desc();
 
-        GameObject birdObject = Instantiate(Resources.Load("bird/" + birdModel.fileName)) as GameObject;
+        GameObject birdObject = Instantiate(Resources.Load("bird/" + model.fileName)) as GameObject;
         birdObject.transform.SetParent(renderTextureCamera.transform);
         // Puts the model 2 units in front of the render-texture camera so it is in view.
         birdObject.transform.localPosition = new Vector3(0f, 0f, 2f);

@@ -39,12 +39,10 @@ public class GunPanel : MonoBehaviour {
     }
 
     public void RefreshLeftPanel() {
-        int index = 0;
         foreach (var btn in circleButtons) {
 
 
             btn.GetComponent<AccessaryCircleButton>().Refresh();
-            index++;
         }
     }
 

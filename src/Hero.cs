@@ -50,14 +50,12 @@ public class Hero : MonoBehaviour {
 	
 	public void PlayAngryAnimation()
 	{
-		Animator animator = GetComponent<Animator>(); 
-		animator.PlayDirect("gameCha_angry");
+		GetComponent<Animator>().PlayDirect("gameCha_angry");
 	}
 	
 	public void PlayShotAnimation()
 	{
-		Animator animator = GetComponent<Animator>(); 
-		animator.PlayDirect("gameCha_shot");
+		GetComponent<Animator>().PlayDirect("gameCha_shot");
 	}
 	
 	public void PlayReloadAnimation()

@@ -70,7 +70,7 @@ public class RecordTooltip : MonoBehaviour
         rankMarkImage.gameObject.SetActive(true);
         // Rank buckets map to sprite and cell indexes 0..7, e.g. rank 25 gives 3 and rank 150
         // gives 7; rankMarks and rankInfoCells need at least 8 entries.
-        int rankIndex = 7;
+        int rankIndex;
 
         if (rank == 1) rankIndex = 0;
         else if (rank <= 10) rankIndex = 1;
