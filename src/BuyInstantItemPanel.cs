@@ -65,7 +65,7 @@ public class BuyInstantItemPanel : BackButtonSupportMonoBehaviour {
 			
 			Marathon.Singleton<Marathon.GACenter>.Instance.LogEvent ("game","buy_bomb");
 
-			Marathon.Singleton<GameProperty>.Instance.SetRubi (Marathon.Singleton<GameProperty>.Instance.GetRubi () - 1);
+			Marathon.Singleton<GameProperty>.Instance.SetRubi (Marathon.Singleton<GameProperty>.Instance.GetRubi () - price);
 			Marathon.Singleton<GameProperty>.Instance.AddHeroInstantBomb (2);
 			Refresh ();
 		}

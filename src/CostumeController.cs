@@ -72,7 +72,7 @@ public class CostumeController : Singleton<CostumeController>
 		{
 			Singleton<GooglePlayServiceController>.Instance.AchivementReportProgress("ACHIEVEMENT_ID_COSTUME_BUY_2");
 		}
-		if(buyItems.Count == 19)
+		if(buyItems.Count == MAX_ITEMS)
 		{
 			Singleton<GooglePlayServiceController>.Instance.AchivementReportProgress("ACHIEVEMENT_ID_COSTUME_BUY_FULL");
 		}

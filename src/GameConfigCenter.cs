@@ -28,9 +28,9 @@ public class GameConfigCenter : Marathon.Singleton<GameConfigCenter>
 	public void Refresh()
 	{
 		// Assigning by index overwrites existing entries, so Refresh can be called repeatedly.
-		itemBirdProbabilityDic[101] = Marathon.Singleton<GameProperty>.Instance.GetLocalBombBirdProbability();
-		itemBirdProbabilityDic[103] = Marathon.Singleton<GameProperty>.Instance.GetLocalRageBirdProbability();
-		itemBirdProbabilityDic[104] = Marathon.Singleton<GameProperty>.Instance.GetLocalTimeBirdProbability();
+		itemBirdProbabilityDic[(int)UniqueBird.TYPE.ITEM_BOMB] = Marathon.Singleton<GameProperty>.Instance.GetLocalBombBirdProbability();
+		itemBirdProbabilityDic[(int)UniqueBird.TYPE.ITEM_RAGE] = Marathon.Singleton<GameProperty>.Instance.GetLocalRageBirdProbability();
+		itemBirdProbabilityDic[(int)UniqueBird.TYPE.ITEM_TIME] = Marathon.Singleton<GameProperty>.Instance.GetLocalTimeBirdProbability();
 	}
 
 	public void FetchGameConfigFromWebClientCenter()

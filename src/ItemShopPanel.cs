@@ -118,7 +118,7 @@ public class ItemShopPanel : MonoBehaviour
 	{
 		Reset();
 		RuntimeGameObject.Instance.gameController.hero.figureHero.PlayRandomAnimation();
-		normalTab.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		normalTab.transform.localScale = new Vector3 (expandTabSize, expandTabSize, 1.0f);
 		normalPanel.SetActive (true);
 		// The callback refreshes the markers once the tutorial closes, because completing it is
 		// what clears the tab's marker.
@@ -134,7 +134,7 @@ public class ItemShopPanel : MonoBehaviour
 		// if its tutorial is already done.
 		GameCenter.Instance.needCostumeTapNewmark = false;
 		RuntimeGameObject.Instance.gameController.hero.figureHero.PlayRandomAnimation();
-		costumTab.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		costumTab.transform.localScale = new Vector3 (expandTabSize, expandTabSize, 1.0f);
 		costumPanel.SetActive (true);
 		uiController.tutorialPanel.Show(TutorialController.TYPE.COSTUME_TAP, () => {
 			RefreshNewMark ();
@@ -146,7 +146,7 @@ public class ItemShopPanel : MonoBehaviour
 	{
 		Reset();
 		RuntimeGameObject.Instance.gameController.hero.figureHero.PlayRandomAnimation();
-		collectionTab.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		collectionTab.transform.localScale = new Vector3 (expandTabSize, expandTabSize, 1.0f);
 		collectionPanel.SetActive (true);
 		uiController.tutorialPanel.Show(TutorialController.TYPE.COLLECTION_TAP, () => {
 			RefreshNewMark ();
@@ -157,7 +157,7 @@ public class ItemShopPanel : MonoBehaviour
 	{
 		Reset();
 		RuntimeGameObject.Instance.gameController.hero.figureHero.PlayRandomAnimation();
-		accessaryTab.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		accessaryTab.transform.localScale = new Vector3 (expandTabSize, expandTabSize, 1.0f);
 		accessaryPanel.SetActive (true);
 		uiController.tutorialPanel.Show(TutorialController.TYPE.BALLOON_TAP, () => {
 			RefreshNewMark ();
@@ -167,7 +167,7 @@ public class ItemShopPanel : MonoBehaviour
 	public void GunTabClick()
 	{
 		Reset();
-		gunTab.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		gunTab.transform.localScale = new Vector3 (expandTabSize, expandTabSize, 1.0f);
 		gunPanel.SetActive (true);
 		uiController.tutorialPanel.Show(TutorialController.TYPE.WEAPON_TAP, () => {
 			RefreshNewMark ();

@@ -135,7 +135,7 @@ public class TutorialScene : MonoBehaviour {
 				// Completion follows the same steps as SkipTutorial, so both exits leave the same
 				// saved state.
 				Marathon.Singleton<GameProperty>.Instance.SetShowTutorial(true);
-				Marathon.Singleton<GameProperty>.Instance.SetHeroInstantBomb(3);
+				Marathon.Singleton<GameProperty>.Instance.SetHeroInstantBomb(InitialData.InitialBomb);
 				FindObjectOfType<GameController>().ReloadLevel();
 			} );
 		}
@@ -225,7 +225,7 @@ public class TutorialScene : MonoBehaviour {
 	public void SkipTutorial()
 	{
 		Marathon.Singleton<GameProperty>.Instance.SetShowTutorial(true);
-		Marathon.Singleton<GameProperty>.Instance.SetHeroInstantBomb(3);
+		Marathon.Singleton<GameProperty>.Instance.SetHeroInstantBomb(InitialData.InitialBomb);
 		FindObjectOfType<GameController>().ReloadLevel();
 	}
 }

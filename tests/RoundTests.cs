@@ -37,7 +37,7 @@ public class RoundTests
 				foreach (GameObject go in GameObject.FindGameObjectsWithTag(Tags.BIRD))
 				{
 					Bird bird = go.GetComponent<Bird>();
-					if (bird.bRageTarget && (bird.StatusFlag & (n == 0 ? 4 : 2)) != 0
+					if (bird.bRageTarget && (bird.StatusFlag & (int)(n == 0 ? Bird.STATUS.LEFTAIM : Bird.STATUS.RIGHTAIM)) != 0
 						&& (target == null || Mathf.Abs(go.transform.position.x - scope.transform.position.x) < Mathf.Abs(target.transform.position.x - scope.transform.position.x)))
 						target = go;
 				}

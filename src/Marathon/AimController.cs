@@ -225,9 +225,9 @@ namespace Marathon
                     if (aBird.bRageTarget == false)
                         continue;
 
-                    // The left scope takes only birds with bit 4 set in StatusFlag; the right
-                    // scope checks bit 2 instead.
-                    if ((aBird.StatusFlag & 4) == 0)
+                    // The left scope takes only birds with the LEFTAIM flag set in StatusFlag; the
+                    // right scope checks RIGHTAIM instead.
+                    if ((aBird.StatusFlag & (int)Bird.STATUS.LEFTAIM) == 0)
                         continue;
 
                     float tempDist = Mathf.Abs(initialPosition.x - bird.transform.position.x);
@@ -247,7 +247,7 @@ namespace Marathon
                     if (aBird.bRageTarget == false)
                         continue;
 
-                    if ((aBird.StatusFlag & 2) == 0)
+                    if ((aBird.StatusFlag & (int)Bird.STATUS.RIGHTAIM) == 0)
                         continue;
 
                     float tempDist = Mathf.Abs(initialPosition.x - bird.transform.position.x);
