@@ -13,10 +13,10 @@ public class AutoLocalizer : MonoBehaviour {
 			string str = ui.text;
 			// Strips the leading "#" and the last character, so "#ok#" looks up the key "ok".
 			if(str.StartsWith("#")){
-				string sub1 = str.Remove(str.Length-1, 1);
-				string sub2 = sub1.Remove(0, 1);
+				string trimmed = str.Remove(str.Length-1, 1);
+				string key = trimmed.Remove(0, 1);
 
-				ui.text = SmartLocalization.LanguageManager.Instance.GetTextValue(sub2);
+				ui.text = SmartLocalization.LanguageManager.Instance.GetTextValue(key);
 			}
 		}
 	}

@@ -33,17 +33,17 @@ public class BackButtonController : Singleton<BackButtonController> {
 			}
 			// Pop then push only peeks at the top; the panel leaves the stack when its OnDisable
 			// calls Pop.
-			BackButtonInterface bb = backStack.Pop ();
+			BackButtonInterface topPanel = backStack.Pop ();
 
-			backStack.Push (bb);
-			bb.BackAction();
+			backStack.Push (topPanel);
+			topPanel.BackAction();
 
 		}
 		return false;
 	}
 
-	public void Push(BackButtonInterface bb){
-		backStack.Push (bb);
+	public void Push(BackButtonInterface panel){
+		backStack.Push (panel);
 	}
 
 	public void Pop(){

@@ -35,11 +35,11 @@ public class BalloonController : Marathon.Singleton<BalloonController>
 			{
 				foreach(long id in ballonList)
 				{
-					int tempId = (int)id;
-					Marathon.AccessaryInfo tempInfo = Marathon.Singleton<AccessaryInfoParser>.Instance.GetAccessaryInfoByID(tempId);
-					if(equipInfo.affectTarget == tempInfo.affectTarget)
+					int ownedId = (int)id;
+					Marathon.AccessaryInfo ownedInfo = Marathon.Singleton<AccessaryInfoParser>.Instance.GetAccessaryInfoByID(ownedId);
+					if(equipInfo.affectTarget == ownedInfo.affectTarget)
 					{
-						this.RemoveItem(tempId);
+						this.RemoveItem(ownedId);
 						break;
 					}	
 				}

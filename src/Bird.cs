@@ -67,10 +67,10 @@ public class Bird : MonoBehaviour {
 		
 		if(runDustParticle != null) {
 			runDustParticle.maxParticles = 20;
-			ParticleSystem.MinMaxCurve cu = new ParticleSystem.MinMaxCurve();
-			cu.constant = 20;
-			ParticleSystem.EmissionModule core1 = runDustParticle.emission;
-			core1.rate = cu;
+			ParticleSystem.MinMaxCurve emissionRate = new ParticleSystem.MinMaxCurve();
+			emissionRate.constant = 20;
+			ParticleSystem.EmissionModule emission = runDustParticle.emission;
+			emission.rate = emissionRate;
 			
 			runDustParticle.GetComponent<ParticleSystemRenderer>().sortingOrder = 5;
 		}

@@ -8,9 +8,9 @@ public class CustomCamera : MonoBehaviour
 		// y at 0.125. On a wider screen it pillarboxes the same way.
 		GL.Clear (false, true, new Color (0.0f, 0.0f, 0.0f));
 		
-		float horizontal = 16.0f / 9.0f;
-		float vertical = (float)Screen.width / (float)Screen.height;
-		float length = vertical / horizontal;
+		float targetAspect = 16.0f / 9.0f;
+		float screenAspect = (float)Screen.width / (float)Screen.height;
+		float length = screenAspect / targetAspect;
 		
 		Camera camera = GetComponent<Camera>();
 		if (length < 1.0f)

@@ -9,15 +9,15 @@ public class GaugeController : MonoBehaviour {
 	void Start () {
 		// The lerp writes straight into localScale via this delegate, so any SetPortion before
 		// Start changes nothing on screen.
-		lerpController.lerpDelegate += SetPosition;
+		lerpController.lerpDelegate += SetScale;
 	}
 	
 	void Update () {
 		lerpController.Tick();
 	}
 	
-	void SetPosition (Vector3 pos) {
-		transform.localScale = pos;
+	void SetScale (Vector3 scale) {
+		transform.localScale = scale;
 	}
 	
 	

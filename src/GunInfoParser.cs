@@ -17,8 +17,8 @@ public class GunInfoParser : Singleton<GunInfoParser>
 
         base.Initialize();
 
-        TextAsset csvLocale = Resources.Load("gunInfo") as TextAsset;
-		string[,] grid = CSVReader.SplitCsvGrid (csvLocale.text);
+        TextAsset csv = Resources.Load("gunInfo") as TextAsset;
+		string[,] grid = CSVReader.SplitCsvGrid (csv.text);
 
 		// 첫줄은 설명이라서 점프  인덱스 1에서 시작
 		for (int i = 1 ; i < grid.GetUpperBound(1) ; i++) 

@@ -24,17 +24,17 @@ public class GunPanel : MonoBehaviour {
 
     void Awake() {
         circleButtons = new List<GameObject>();
-        foreach (var pair in Singleton<GunInfoParser>.Instance.infoDic.Values) {
-            // The first gun in dictionary order becomes the default and the fallback when no gun
-            // is saved.
+        foreach (var info in Singleton<GunInfoParser>.Instance.infoDic.Values) {
+            // The first gun in dictionary order becomes the starting selection and the fallback
+            // when the saved gun ID is negative.
             if(gunID == 0) {
-                gunID = pair.id;
-                firstGunID = pair.id;
+                gunID = info.id;
+                firstGunID = info.id;
             }
             GameObject instanceObject = Instantiate(accessaryCircleButton);
             circleButtons.Add(instanceObject);
             instanceObject.transform.SetParent(gridView.transform, false);
-            instanceObject.GetComponent<AccessaryCircleButton>().AppplyGunInfo(pair);
+            instanceObject.GetComponent<AccessaryCircleButton>().AppplyGunInfo(info);
         }
     }
 

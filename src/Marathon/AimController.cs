@@ -62,8 +62,8 @@ namespace Marathon
             // base scope size of 1.5 the scale is 1.5 * 1.2 = 1.8.
             float rate = scopeSizeUpgradeItem.percentage * 0.01f;
             GunInfo gunInfo = Singleton<GunInfoParser>.Instance.GetGunInfoByID(Singleton<GameProperty>.Instance.GetHeroGunID());
-            float further = gunInfo.baseScopeSize * (1.0f + rate);
-            this.transform.localScale = new Vector3(further, further, 1.0f);
+            float scopeScale = gunInfo.baseScopeSize * (1.0f + rate);
+            this.transform.localScale = new Vector3(scopeScale, scopeScale, 1.0f);
 
             // The hit test compares world distance with the scale, so a scale of 1.8 accepts birds
             // closer than 1.8 units.

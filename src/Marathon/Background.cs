@@ -71,9 +71,9 @@ namespace Marathon
             Singleton<RuntimeGameObject>.Instance.uiController.ShowIngamePanel();
 
             // In death mode the rage gauge is hidden and the death-mode background is shown.
-            bool bActiveScoreGauge = Singleton<RuntimeGameObject>.Instance.gameController.isDeathMode;
-            Singleton<RuntimeGameObject>.Instance.uiController.ingamePanel.rageGauge.SetActive(!bActiveScoreGauge);
-            deathModeBG.SetActive(bActiveScoreGauge);
+            bool bDeathMode = Singleton<RuntimeGameObject>.Instance.gameController.isDeathMode;
+            Singleton<RuntimeGameObject>.Instance.uiController.ingamePanel.rageGauge.SetActive(!bDeathMode);
+            deathModeBG.SetActive(bDeathMode);
         }
 
         public void StartAnimationForCharater()
