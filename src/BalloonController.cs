@@ -27,7 +27,7 @@ public class BalloonController : Marathon.Singleton<BalloonController>
 	/// </summary>
 	public void AddItem(long code, bool bSave)
 	{
-		if (false == this.Contains(code))
+		if (!this.Contains(code))
 		{
 			Marathon.AccessaryInfo equipInfo = Marathon.Singleton<AccessaryInfoParser>.Instance.GetAccessaryInfoByID(code);
 			

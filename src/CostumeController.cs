@@ -57,14 +57,14 @@ public class CostumeController : Singleton<CostumeController>
 
 	public void AddItem(int code, bool bSave)
 	{
-		if (false == buyItems.IsArray)
+		if (!buyItems.IsArray)
 		{
 			return;
 		}
 
 		// Duplicates are ignored, but the achievement checks still run on every call, so they can
 		// be reported again.
-		if (false == Contains(code))
+		if (!Contains(code))
 		{
 			buyItems.Add(code);
 		}

@@ -55,7 +55,7 @@ public class GamblePanel : BackButtonSupportMonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        if (isRouletting == true) {
+        if (isRouletting) {
             tryButton.interactable = false;
             watchAdsButton.interactable = false;
 

@@ -47,7 +47,7 @@ public class GameoverPanel : MonoBehaviour {
         // quantity being counted.
         float destinyCountingAmimationTime = conutAnimTimeExceptCostume;
 
-        if (bCountScore == true || bCountCoin == true) {
+        if (bCountScore || bCountCoin) {
             if (bCountScore) {
                 if (gameController.hero.costume.scoreBonusRate > 0) {
                     destinyCountingAmimationTime = countAllAnimTime;

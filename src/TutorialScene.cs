@@ -155,7 +155,7 @@ public class TutorialScene : MonoBehaviour {
 
 	void BothSideEmit()
 	{
-		if ( bLeftEmit == true )
+		if ( bLeftEmit )
 		{
 			LeftEmit();
 		} else {

@@ -222,7 +222,7 @@ namespace Marathon
                 foreach (GameObject bird in birds)
                 {
                     Bird aBird = bird.GetComponent<Bird>();
-                    if (aBird.bRageTarget == false)
+                    if (!aBird.bRageTarget)
                         continue;
 
                     // The left scope takes only birds with the LEFTAIM flag set in StatusFlag; the
@@ -244,7 +244,7 @@ namespace Marathon
                 foreach (GameObject bird in birds)
                 {
                     Bird aBird = bird.GetComponent<Bird>();
-                    if (aBird.bRageTarget == false)
+                    if (!aBird.bRageTarget)
                         continue;
 
                     if ((aBird.StatusFlag & (int)Bird.STATUS.RIGHTAIM) == 0)

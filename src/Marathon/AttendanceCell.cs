@@ -43,7 +43,7 @@ namespace Marathon
         public void OnClick()
         {
             // Days already checked cannot be claimed again.
-            if (checkMark.activeSelf == true)
+            if (checkMark.activeSelf)
                 return;
 
 

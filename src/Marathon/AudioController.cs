@@ -130,7 +130,7 @@ namespace Marathon
 
             // When unmuting, the track that fits the game state starts again; nothing plays on the
             // title screen (NONE).
-            if (mute == false)
+            if (!mute)
             {
                 if (Singleton<RuntimeGameObject>.Instance.gameController.gameStatus == GameController.GAMESTATUS.NONE)
                     return;
