@@ -82,7 +82,7 @@ public class CostumePanel : MonoBehaviour {
 		RefreshLeftPanel();
 
 
-		// currentID must map to a known costume here, or costume is null.
+		// An unknown currentID gives a placeholder costume with isValid false, not null.
 		Costume costume = Marathon.Singleton<CostumeInfoParser>.Instance.GetCostumeByID(currentID);
 		ChangeRightPanelByCostume ( costume );
 	}

@@ -48,14 +48,14 @@ public class PausePanel : BackButtonSupportMonoBehaviour {
 	public void ToggleMusicOn()
 	{
 		GameProperty.Instance.SetMusicOn(! GameProperty.Instance.GetMusicOn());
-		// Background music is muted right away; the sound setting is only stored, with no audio
-		// call here.
+		// Background music is muted right away.
 		GameObject.FindObjectOfType<AudioController>().MuteBackgroundMusic(!GameProperty.Instance.GetMusicOn());
 		Refresh();
 	}
 
 	public void ToggleSoundOn()
 	{
+		// The sound setting is only stored, with no audio call here.
 		GameProperty.Instance.SetSoundOn(! GameProperty.Instance.GetSoundOn());
 		Refresh();
 	}

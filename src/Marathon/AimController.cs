@@ -74,8 +74,8 @@ namespace Marathon
 
             Debug.Log("hitDiameter --->" + hitDiameter + ", perfectHitDiameter --->" + perfectHitDiameter);
 
-            // Started by name so it can be stopped by name; deactivating the scope stops it, so it
-            // starts again each time the scope is enabled.
+            // Started by name; deactivating the scope stops it, so it starts again each time the
+            // scope is enabled.
             StartCoroutine("AutoShot");
         }
 
@@ -376,12 +376,12 @@ namespace Marathon
                 }
                 else if (killedBird.type == UniqueBird.TYPE.ITEM_RAGE)
                 {
-                    // A time bird reduces the elapsed time, which gives the player that many
-                    // seconds back.
                     gameController.RageScore += killedBird.affectValue;
                 }
                 else if (killedBird.type == UniqueBird.TYPE.ITEM_TIME)
                 {
+                    // A time bird reduces the elapsed time, which gives the player that many
+                    // seconds back.
                     gameController.gameElapseTime = gameController.gameElapseTime - killedBird.affectValue;
                 }
                 else if (killedBird.type == UniqueBird.TYPE.ITEM_KEY)

@@ -22,8 +22,9 @@ namespace Marathon
 
         public override void BackAction()
         {
-            // Show receives the claimed count plus one, so the two values match only after today's
-            // day has been claimed.
+            // On a new day Show receives the claimed count plus one, so the two values match only
+            // after today's day has been claimed; opened with the claimed count itself, back closes
+            // at once.
             if (achivementDays == Singleton<GameProperty>.Instance.GetLocalAttendanceDays())
             {
                 base.BackAction();

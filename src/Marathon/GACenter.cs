@@ -25,7 +25,7 @@ namespace Marathon {
 		}
 
 		/// <summary>
-		/// Both methods need StartSession or Initialize to have run, since gav3 is set there.
+		/// Both methods need Initialize to have run, since gav3 is set there.
 		/// </summary>
 		public void LogEvent(string category, string action){
 			gav3.LogEvent (new EventHitBuilder().SetEventCategory(category).SetEventAction(action));
